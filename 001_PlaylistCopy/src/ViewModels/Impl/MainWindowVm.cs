@@ -299,7 +299,8 @@ namespace PlaylistCopy.ViewModels.Impl
 					.WithWorkArguments(workArguments)
 					.WithLogger(eventLogger)
 					.WithDirectoryService(this.directoryService)
-					.WithLocalizer(this.T);
+					.WithLocalizer(this.T)
+					.WithOverwriteFiles(this.OverwriteFiles);
 
 				// A CopyMode outside these cases adds no mode option to the engine.
 				switch (this.CopyMode)
@@ -401,9 +402,10 @@ namespace PlaylistCopy.ViewModels.Impl
 				return false;
 			}
 
-			var extension = this.fileService.FileExtension(file);
+			// FileExtension keeps the dot, and the plug-ins' extensions have none.
+			var extension = this.fileService.FileExtension(file).TrimStart('.');
 
-			return !checkExtensions.Contains(extension);
+			return checkExtensions.Contains(extension);
 		}
 
 

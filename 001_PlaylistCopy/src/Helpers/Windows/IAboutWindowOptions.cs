@@ -1,0 +1,7 @@
+namespace PlaylistCopy.Helpers.Windows
+{
+	public interface IAboutWindowOptions
+	{
+		void ShowDialog();
+	}
+}

@@ -1,0 +1,9 @@
+namespace PlaylistCopy.Logging
+{
+	public enum BufferedLogType
+	{
+		Info,
+		Warning,
+		Error
+	}
+}

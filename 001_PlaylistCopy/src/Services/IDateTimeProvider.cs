@@ -1,0 +1,9 @@
+using System;
+
+namespace PlaylistCopy.Services
+{
+	public interface IDateTimeProvider
+	{
+		DateTime Now { get; }
+	}
+}

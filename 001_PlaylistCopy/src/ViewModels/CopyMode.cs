@@ -1,0 +1,9 @@
+namespace PlaylistCopy.ViewModels
+{
+	public enum CopyMode
+	{
+		Direct,
+		PreserveStrcture,
+		TryPreserveStructure
+	}
+}

@@ -1,0 +1,8 @@
+namespace PlaylistCopy.ViewModels
+{
+	public enum SummaryStatus
+	{
+		Successfull,
+		Error
+	}
+}
