@@ -82,7 +82,7 @@ namespace PlaylistCopy.Tests
 	{
 		public TempFolder()
 		{
-			this.Root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			this.Root = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(this.Root);
 		}
 
@@ -93,8 +93,8 @@ namespace PlaylistCopy.Tests
 		/// </summary>
 		public string Write(string relativePath, string content)
 		{
-			var path = System.IO.Path.Combine(this.Root, relativePath);
-			Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+			var path = Path.Combine(this.Root, relativePath);
+			Directory.CreateDirectory(Path.GetDirectoryName(path));
 			File.WriteAllText(path, content);
 			return path;
 		}
