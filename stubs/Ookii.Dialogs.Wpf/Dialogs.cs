@@ -1,6 +1,7 @@
 // Stand-in for the Ookii.Dialogs.Wpf package, which the package registry does not serve.
 // Holds only the members that PlaylistCopy calls, each handing on to .NET Framework's own dialogs.
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Windows;
 using Forms = System.Windows.Forms;
 using Win32 = Microsoft.Win32;
@@ -79,9 +80,9 @@ namespace Ookii.Dialogs.Wpf
 
 	/// <summary>
 	/// Shows its instruction and content in a message box with an OK button, the only button
-	/// that PlaylistCopy adds.
+	/// that PlaylistCopy adds. A component, as in the package, so callers dispose it.
 	/// </summary>
-	public class TaskDialog
+	public class TaskDialog : Component
 	{
 		public TaskDialog()
 		{

@@ -27,13 +27,15 @@ namespace PlaylistCopy.Services.Impl
 		{
 			Condition.Requires(message, "message").IsNotNullOrWhiteSpace();
 
-			var dialog = new TaskDialog();
-			dialog.Buttons.Add(NewOkButton());
-			dialog.Content = message;
-			dialog.ButtonStyle = TaskDialogButtonStyle.Standard;
-			dialog.MainInstruction = T("ErrorOccured");
-			dialog.WindowTitle = T("Error");
-			dialog.ShowDialog();
+			using (var dialog = new TaskDialog())
+			{
+				dialog.Buttons.Add(NewOkButton());
+				dialog.Content = message;
+				dialog.ButtonStyle = TaskDialogButtonStyle.Standard;
+				dialog.MainInstruction = T("ErrorOccured");
+				dialog.WindowTitle = T("Error");
+				dialog.ShowDialog();
+			}
 		}
 
 		/// <summary>
@@ -43,13 +45,15 @@ namespace PlaylistCopy.Services.Impl
 		{
 			Condition.Requires(message, "message").IsNotNullOrWhiteSpace();
 
-			var dialog = new TaskDialog();
-			dialog.Buttons.Add(NewOkButton());
-			dialog.Content = message;
-			dialog.ButtonStyle = TaskDialogButtonStyle.Standard;
-			dialog.MainInstruction = title;
-			dialog.WindowTitle = T("Info");
-			dialog.ShowDialog();
+			using (var dialog = new TaskDialog())
+			{
+				dialog.Buttons.Add(NewOkButton());
+				dialog.Content = message;
+				dialog.ButtonStyle = TaskDialogButtonStyle.Standard;
+				dialog.MainInstruction = title;
+				dialog.WindowTitle = T("Info");
+				dialog.ShowDialog();
+			}
 		}
 
 		private static TaskDialogButton NewOkButton()
